@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class Btn_Buy : MonoBehaviour {
+
+    public ContentInitializer[] ContentObjects;
+
+    public void BtnBuy()
+    {
+        foreach (var item in ContentObjects)
+        {
+            if (item.transform.parent.gameObject.activeSelf == true)
+            {
+                item.Btn_TakeTheWeapon();
+                break;
+            }
+        }
+        return;
+    }
+
+    public ContentInitializer GetActiveContentObject()
+    {
+        foreach (var item in ContentObjects)
+        {
+            if (item.transform.parent.gameObject.activeSelf == true)
+            {
+                return item;
+            }
+        }
+        return null;
+    }
+}
