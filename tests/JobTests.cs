@@ -299,11 +299,11 @@ public class JobTests : SceneTest
         A_ShopNotEnoughtPanel panel = Get<A_ShopNotEnoughtPanel>("Canvas/NotEnough");
         Camera.main.GetComponent<A_Shop>().ShowNotEnoughtMessage();
         Host.Frame();
-        panel.Btn_GetFreeCoins();
-        Assert.Equal((true, false, false), (Find("Canvas/ShopPanel/Free").activeSelf, Find("Canvas/ShopPanel/Shop").activeSelf, panel.gameObject.activeSelf));
-        Camera.main.GetComponent<A_Shop>().ShowNotEnoughtMessage();
         panel.Btn_BuyCoins();
         Assert.Equal((false, true, false), (Find("Canvas/ShopPanel/Free").activeSelf, Find("Canvas/ShopPanel/Shop").activeSelf, panel.gameObject.activeSelf));
+        Camera.main.GetComponent<A_Shop>().ShowNotEnoughtMessage();
+        panel.Btn_GetFreeCoins();
+        Assert.Equal((true, false, false), (Find("Canvas/ShopPanel/Free").activeSelf, Find("Canvas/ShopPanel/Shop").activeSelf, panel.gameObject.activeSelf));
         Assert.Contains("ShopAnimator: animation Appear", Printed());
     }
 
