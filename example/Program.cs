@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -21,7 +22,7 @@ public static class Program
         string line;
         while ((line = Console.In.ReadLine()) != null)
         {
-            string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            string[] words = Regex.Matches(line, "\"[^\"]*\"|\\S+").Select(m => m.Value.Trim('"')).ToArray();
             if (words.Length == 0 || words[0].StartsWith('#'))
                 continue;
             Console.WriteLine("> " + line.Trim());
@@ -44,7 +45,7 @@ public static class Program
         switch (words[0])
         {
             case "call":
-                Call(Find(words[1]), words[2], words.Length > 3 ? string.Join(" ", words.Skip(3)) : null);
+                Call(Find(words[1]), words[2], words.Skip(3).ToArray());
                 Host.Frame();
                 break;
             case "tilt":
@@ -72,10 +73,11 @@ public static class Program
         return float.Parse(word, CultureInfo.InvariantCulture);
     }
 
-    /// <summary>"weapon" is the current weapon; otherwise a path from the scene's root, or the first object of that name.</summary>
+    /// <summary>"weapon" is the current weapon; otherwise a path from the scene's root, or from the first object named by its first part.</summary>
     static GameObject Find(string path)
     {
-        GameObject found = path == "weapon" ? AWeaponController.CurrentWeapon : root.transform.Find(path)?.gameObject ?? Search(root.transform, path);
+        Transform from = root.transform.Find(path) != null ? root.transform : Search(root.transform, path.Split('/')[0])?.transform.parent;
+        GameObject found = path == "weapon" ? AWeaponController.CurrentWeapon : from?.Find(path)?.gameObject;
         return found ?? throw new ArgumentException("no object " + path);
     }
 
@@ -97,26 +99,34 @@ public static class Program
     }
 
     /// <summary>A public method of a component of the object, or a field or property set.</summary>
-    static void Call(GameObject go, string member, string value)
+    static void Call(GameObject go, string member, string[] values)
     {
         foreach (Component c in Components(go))
         {
-            MethodInfo method = c.GetType().GetMethods().FirstOrDefault(m => m.Name == member && m.GetParameters().Length == (value == null ? 0 : 1));
-            if (method != null)
+            foreach (MethodInfo method in c.GetType().GetMethods().Where(m => m.Name == member && m.GetParameters().Length == values.Length))
             {
-                method.Invoke(c, value == null ? null : [Convert(value, method.GetParameters()[0].ParameterType)]);
+                object[] args;
+                try
+                {
+                    args = method.GetParameters().Select((p, i) => Convert(values[i], p.ParameterType)).ToArray();
+                }
+                catch (FormatException)
+                {
+                    continue;
+                }
+                method.Invoke(c, args);
                 return;
             }
             FieldInfo field = c.GetType().GetField(member);
             PropertyInfo property = c.GetType().GetProperty(member);
-            if (value != null && field != null)
+            if (values.Length == 1 && field != null)
             {
-                field.SetValue(c, Convert(value, field.FieldType));
+                field.SetValue(c, Convert(values[0], field.FieldType));
                 return;
             }
-            if (value != null && property != null && property.CanWrite)
+            if (values.Length == 1 && property != null && property.CanWrite)
             {
-                property.SetValue(c, Convert(value, property.PropertyType));
+                property.SetValue(c, Convert(values[0], property.PropertyType));
                 return;
             }
         }
@@ -127,6 +137,8 @@ public static class Program
     {
         if (type.IsEnum)
             return Enum.Parse(type, value);
+        if (type == typeof(Sprite))
+            return new Sprite { name = value };
         if (type == typeof(GameObject))
             return Find(value);
         if (typeof(Component).IsAssignableFrom(type))
@@ -146,6 +158,10 @@ public static class Program
                 line += " fill=" + image.fillAmount.ToString("0.##", CultureInfo.InvariantCulture) + " " + image.color;
             else if (c is _2dxFX_EnergyBar bar)
                 line += " bar=" + bar.BarProgress.ToString("0.##", CultureInfo.InvariantCulture);
+            else if (c is _2dxFX_DesintegrationFX desintegration)
+                line += " desintegration=" + desintegration.Desintegration.ToString("0.##", CultureInfo.InvariantCulture);
+            else if (c is _2dxFX_HSV hsv)
+                line += " hue=" + hsv._HueShift.ToString("0.##", CultureInfo.InvariantCulture);
             else if (c is Scrollbar scrollbar)
                 line += " value=" + scrollbar.value.ToString("0.##", CultureInfo.InvariantCulture);
         }

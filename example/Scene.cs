@@ -254,7 +254,7 @@ public static class Scene
         GameObject promo = Obj("MoreGames", canvas, typeof(A_RemoteSettingsController), typeof(A_MoreGames));
         A_MoreGames moreGames = promo.GetComponent<A_MoreGames>();
         moreGames.link = "https://play.google.com/store/apps/developer?id=Sample%20Studio";
-        moreGames.smoothChange = true;
+        (moreGames.smoothChange, moreGames.appearInTime) = (true, 0.9f);
         moreGames.btnTitle = Label("Title", promo.transform, "More games", typeof(A_Desintegration2dObj));
         A_Desintegration2dObj fade = moreGames.btnTitle.GetComponent<A_Desintegration2dObj>();
         (fade.doNotDissapearOnStart, fade.isText, fade.speed) = (true, true, 0.02f);
