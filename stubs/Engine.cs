@@ -85,8 +85,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-
         public Component AddComponent(System.Type type)
         {
             Component c = (Component)System.Activator.CreateInstance(type, true);
