@@ -126,7 +126,10 @@ public class JobTests : SceneTest
         Assert.NotEqual(rest, rifle.GetComponent<AWeaponController>().graphicTransform.localRotation);
         string shot = Printed();
         Assert.Contains("Smoke: particles\nSparks: particles", shot);
-        Assert.Contains("Flash(Clone)", string.Join(",", Enumerable.Range(0, rifle.fxSpawnedObjs[0].transform.parent.childCount).Select(i => rifle.fxSpawnedObjs[0].transform.parent.GetChild(i).name)));
+        Transform muzzle = rifle.fxSpawnedObjs[0].transform.parent;
+        string Muzzle() => string.Join(",", Enumerable.Range(0, muzzle.childCount).Select(i => muzzle.GetChild(i).name));
+        Assert.Contains("Flash(Clone)", Muzzle());
+        Assert.InRange(Get<A_Clip>("Canvas/Clip").fill.fillAmount, 0.01f, 0.99f);
         Host.Run(1.1f);
         Assert.Equal("0", Text("Canvas/Clip/charge"));
         Assert.True(A_Clip.reloading);
@@ -135,6 +138,7 @@ public class JobTests : SceneTest
         Host.Run(1.7f);
         Assert.Equal(("10", 10, false), (Text("Canvas/Clip/charge"), rifle.currentBulletsCount, A_Clip.reloading));
         Assert.Equal(1f, Get<A_Clip>("Canvas/Clip").fill.fillAmount);
+        Assert.DoesNotContain("Flash(Clone)", Muzzle());
 
         Get<A_Switcher>("Canvas/Switcher").Switch();
         rifle.DefaultFire();
