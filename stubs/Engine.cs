@@ -42,7 +42,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            foreach (GameObject go in Host.objects.ToList())
+            foreach (GameObject go in Host.objects)
                 if (go.activeInHierarchy)
                     foreach (Component c in go.components)
                         if (c is T t)
