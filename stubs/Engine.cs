@@ -95,12 +95,8 @@ namespace UnityEngine
                     f.SetValue(c, f.FieldType == typeof(string) ? "" : f.FieldType.IsArray
                         ? System.Array.CreateInstance(f.FieldType.GetElementType(), 0) : System.Activator.CreateInstance(f.FieldType));
             components.Add(c);
-            if (c is MonoBehaviour m && activeInHierarchy)
-            {
-                m.awoken = true;
-                Host.Send(m, "Awake");
+            if (c is MonoBehaviour m)
                 Host.Sync(m);
-            }
             return c;
         }
 
@@ -484,9 +480,7 @@ namespace UnityEngine
                 map[c] = cc;
             }
             foreach (Transform child in original.transform.children)
-            {
                 CopyTree(child.gameObject, map).transform.Attach(copy.transform);
-            }
             return copy;
         }
 
@@ -538,12 +532,12 @@ namespace UnityEngine
                 }
                 else if (obj is Component c)
                 {
-                    c.destroyed = true;
                     if (c is MonoBehaviour m && m.live)
                     {
                         m.live = false;
                         Send(m, "OnDisable");
                     }
+                    c.destroyed = true;
                     c.gameObject.components.Remove(c);
                 }
             }
