@@ -146,10 +146,22 @@ public static class Program
         return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
     }
 
-    /// <summary>Active state, texts, fills and colours of the object and its children.</summary>
+    /// <summary>Active state, scale, rotation, pivot, anchors, texts, fills and colours of the object and its children.</summary>
     static void Show(Transform t, string indent)
     {
         string line = indent + t.name + (t.gameObject.activeSelf ? "" : " (inactive)");
+        if (t.localScale.ToString() != Vector3.one.ToString())
+            line += " scale=" + t.localScale;
+        if (t.localEulerAngles.ToString() != Vector3.zero.ToString())
+            line += " rotation=" + t.localEulerAngles;
+        string centre = new Vector2(0.5f, 0.5f).ToString();
+        if (t is RectTransform rect)
+        {
+            if (rect.pivot.ToString() != centre)
+                line += " pivot=" + rect.pivot;
+            if (rect.anchorMin.ToString() != centre || rect.anchorMax.ToString() != centre)
+                line += " anchors=" + rect.anchorMin + "-" + rect.anchorMax;
+        }
         foreach (Component c in Components(t.gameObject))
         {
             if (c is Text text)
