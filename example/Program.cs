@@ -154,9 +154,9 @@ public static class Program
             line += " scale=" + t.localScale;
         if (t.localEulerAngles.ToString() != Vector3.zero.ToString())
             line += " rotation=" + t.localEulerAngles;
-        string centre = new Vector2(0.5f, 0.5f).ToString();
         if (t is RectTransform rect)
         {
+            string centre = new Vector2(0.5f, 0.5f).ToString();
             if (rect.pivot.ToString() != centre)
                 line += " pivot=" + rect.pivot;
             if (rect.anchorMin.ToString() != centre || rect.anchorMax.ToString() != centre)

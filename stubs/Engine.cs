@@ -278,7 +278,7 @@ namespace UnityEngine
                         Send(m, message);
             foreach (Routine r in routines.ToList())
             {
-                if (r.owner.destroyed || !r.owner.gameObject.activeInHierarchy)
+                if (r.owner.destroyed)
                     r.stopped = true;
                 else if (!r.stopped && r.frame != frame && Time.time + 1e-4f >= r.resumeAt)
                     Step(r);
@@ -505,6 +505,15 @@ namespace UnityEngine
             return value;
         }
 
+        /// <summary>OnDisable for a component about to be destroyed, sent while it still reads as alive.</summary>
+        static void Disable(MonoBehaviour m)
+        {
+            if (!m.live)
+                return;
+            m.live = false;
+            Send(m, "OnDisable");
+        }
+
         static void DestroyPending()
         {
             List<Object> pending = destroys.ToList();
@@ -517,11 +526,7 @@ namespace UnityEngine
                 {
                     List<GameObject> tree = Subtree(go).ToList();
                     foreach (MonoBehaviour m in tree.SelectMany(g => g.components).OfType<MonoBehaviour>())
-                        if (m.live)
-                        {
-                            m.live = false;
-                            Send(m, "OnDisable");
-                        }
+                        Disable(m);
                     go.transform.parent?.children.Remove(go.transform);
                     foreach (GameObject g in tree)
                     {
@@ -532,11 +537,8 @@ namespace UnityEngine
                 }
                 else if (obj is Component c)
                 {
-                    if (c is MonoBehaviour m && m.live)
-                    {
-                        m.live = false;
-                        Send(m, "OnDisable");
-                    }
+                    if (c is MonoBehaviour m)
+                        Disable(m);
                     c.destroyed = true;
                     c.gameObject.components.Remove(c);
                 }
