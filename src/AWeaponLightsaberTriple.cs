@@ -90,26 +90,8 @@ public class AWeaponLightsaberTriple : MonoBehaviour
     {
         if (GetComponent<AWeaponController>().IsActive)
         {
-            // The low threshold is checked first, so any shake that passes it never reaches the
-            // medium or hard branches unless lSens is raised. With defaults, 2.5 + factor is below
-            // 5 + factor, so a strong swing normally lands here until the silence lifts lSens to
-            // 20.
-            if (Input.acceleration.sqrMagnitude > lSens + a_ConfBasicFunction.sensetivityFactor)    // small swire
-            {
-                // The silence time is threshold / sensetivityFactor, for example 2.5 / 10 = 0.25 s
-                // for a low swing and 7 / 10 = 0.7 s for a hard swing.
-                AfterHitSilenceMaker(1, lowSensetivity / sensetivityFactor);
-                a_Source.PlayOneShot(lowSwings[UnityEngine.Random.Range(0, lowSwings.Length)]);
-                A_Experience.IncreaseXp(1);
-                Camera.main.GetComponent<GameController>().tipsOfWeapons.GetComponent<TipsController>().ShowTips("try stronger");
-            }
-            else if (Input.acceleration.sqrMagnitude > mSens + a_ConfBasicFunction.sensetivityFactor)   // middle swire
-            {
-                AfterHitSilenceMaker(2, mediumSensetivity / sensetivityFactor);
-                a_Source.PlayOneShot(mediumSwings[UnityEngine.Random.Range(0, mediumSwings.Length)]);
-                Camera.main.GetComponent<GameController>().tipsOfWeapons.GetComponent<TipsController>().ShowTips("try stronger");
-            }
-            else if (Input.acceleration.sqrMagnitude > hSens + a_ConfBasicFunction.sensetivityFactor)   // large swire
+            // The hard threshold is checked first, so a strong swing gets the hard effects at once.
+            if (Input.acceleration.sqrMagnitude > hSens + a_ConfBasicFunction.sensetivityFactor)   // large swire
             {
                 AfterHitSilenceMaker(3, hardSensetivity / sensetivityFactor);
                 a_Source.PlayOneShot(hardSwings[UnityEngine.Random.Range(0, hardSwings.Length)]);
@@ -119,6 +101,21 @@ public class AWeaponLightsaberTriple : MonoBehaviour
                 Camera.main.GetComponent<a_ConfBasicFunction>().FlashlightEnable(0.1f);
                 Camera.main.GetComponent<a_ConfBasicFunction>().DoVibrate(100);
                 Camera.main.GetComponent<GameController>().tipsOfWeapons.GetComponent<TipsController>().GotIt();
+            }
+            else if (Input.acceleration.sqrMagnitude > mSens + a_ConfBasicFunction.sensetivityFactor)   // middle swire
+            {
+                AfterHitSilenceMaker(2, mediumSensetivity / sensetivityFactor);
+                a_Source.PlayOneShot(mediumSwings[UnityEngine.Random.Range(0, mediumSwings.Length)]);
+                Camera.main.GetComponent<GameController>().tipsOfWeapons.GetComponent<TipsController>().ShowTips("try stronger");
+            }
+            else if (Input.acceleration.sqrMagnitude > lSens + a_ConfBasicFunction.sensetivityFactor)    // small swire
+            {
+                // The silence time is threshold / sensetivityFactor, for example 2.5 / 10 = 0.25 s
+                // for a low swing and 7 / 10 = 0.7 s for a hard swing.
+                AfterHitSilenceMaker(1, lowSensetivity / sensetivityFactor);
+                a_Source.PlayOneShot(lowSwings[UnityEngine.Random.Range(0, lowSwings.Length)]);
+                A_Experience.IncreaseXp(1);
+                Camera.main.GetComponent<GameController>().tipsOfWeapons.GetComponent<TipsController>().ShowTips("try stronger");
             }
         }
     }

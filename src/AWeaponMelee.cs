@@ -70,14 +70,15 @@ public class AWeaponMelee : MonoBehaviour
     {
         if (GetComponent<AWeaponController>().IsActive)                 // Do nothing if the light saber is off.
         {
-            // The low branch wins first, just as in the lightsaber. Experience and vibration come
-            // only from the hard branch, which is reached only while lSens and mSens are silenced.
-            if (Input.acceleration.sqrMagnitude > lSens + a_ConfBasicFunction.sensetivityFactor)    // little swire
+            // The hard branch is checked first, so a strong swing gives experience and vibration at
+            // once.
+            if (Input.acceleration.sqrMagnitude > hSens + a_ConfBasicFunction.sensetivityFactor)   // large swire
             {
-                // For example, the low silence is 2.5 / 10 = 0.25 s with the defaults.
-                AfterHitSilenceMaker(1, lowSensetivity / sensetivityFactor); //AfterHitSilenceRemover
-                a_Source.PlayOneShot(lowSwings[UnityEngine.Random.Range(0, lowSwings.Length)], 1f);
-                Camera.main.GetComponent<GameController>().tipsOfWeapons.GetComponent<TipsController>().ShowTips("try stronger");
+                AfterHitSilenceMaker(3, hardSensetivity / sensetivityFactor); //AfterHitSilenceRemover
+                a_Source.PlayOneShot(hardSwings[UnityEngine.Random.Range(0, hardSwings.Length)], 1f);
+                A_Experience.IncreaseXp(1);                                              // experience
+                Camera.main.GetComponent<a_ConfBasicFunction>().DoVibrate(100);                         // vibrate
+                Camera.main.GetComponent<GameController>().tipsOfWeapons.GetComponent<TipsController>().GotIt();
             }
             else if (Input.acceleration.sqrMagnitude > mSens + a_ConfBasicFunction.sensetivityFactor)   // middle swire
             {
@@ -85,13 +86,12 @@ public class AWeaponMelee : MonoBehaviour
                 a_Source.PlayOneShot(mediumSwings[UnityEngine.Random.Range(0, mediumSwings.Length)], 1f);
                 Camera.main.GetComponent<GameController>().tipsOfWeapons.GetComponent<TipsController>().ShowTips("try stronger");
             }
-            else if (Input.acceleration.sqrMagnitude > hSens + a_ConfBasicFunction.sensetivityFactor)   // large swire
+            else if (Input.acceleration.sqrMagnitude > lSens + a_ConfBasicFunction.sensetivityFactor)    // little swire
             {
-                AfterHitSilenceMaker(3, hardSensetivity / sensetivityFactor); //AfterHitSilenceRemover
-                a_Source.PlayOneShot(hardSwings[UnityEngine.Random.Range(0, hardSwings.Length)], 1f);
-                A_Experience.IncreaseXp(1);                                              // experience
-                Camera.main.GetComponent<a_ConfBasicFunction>().DoVibrate(100);                         // vibrate
-                Camera.main.GetComponent<GameController>().tipsOfWeapons.GetComponent<TipsController>().GotIt();
+                // For example, the low silence is 2.5 / 10 = 0.25 s with the defaults.
+                AfterHitSilenceMaker(1, lowSensetivity / sensetivityFactor); //AfterHitSilenceRemover
+                a_Source.PlayOneShot(lowSwings[UnityEngine.Random.Range(0, lowSwings.Length)], 1f);
+                Camera.main.GetComponent<GameController>().tipsOfWeapons.GetComponent<TipsController>().ShowTips("try stronger");
             }
         }
     }

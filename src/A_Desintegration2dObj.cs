@@ -149,9 +149,8 @@ public class A_Desintegration2dObj : MonoBehaviour {
 	IEnumerator 	BecomingOpaque				() {
 		desintegrateProcessing = true;
 		if (isText) {
-			// Text stops one step below opacityLimit, while the Image loop below runs until alpha
-			// reaches the limit and may pass it by up to one step.
-			while(gameObject.GetComponent<Text>().color.a < (opacityLimit - step)) {
+			// Text and Image both run until alpha reaches the limit and may pass it by up to one step.
+			while(gameObject.GetComponent<Text>().color.a < (opacityLimit)) {
 				gameObject.GetComponent<Text>().color = new Color(gameObject.GetComponent<Text>().color.r, gameObject.GetComponent<Text>().color.g, gameObject.GetComponent<Text>().color.b, gameObject.GetComponent<Text>().color.a + step);
 				yield return new WaitForSeconds(speed);
 			}

@@ -32,10 +32,10 @@ public class A_Experience : MonoBehaviour {
 	}
 
 	public static void 			IncreaseXp			(int exp) {
-		// 100 XP fills the bar; passing 1 resets it to 0 and drops the excess, for example 0.9
+		// 100 XP fills the bar; reaching 1 resets it to 0 and drops the excess, for example 0.9
 		// plus 30 XP gives level+1 with 0 progress.
 		progressBar += exp / 100f;
-		if (progressBar > 1f) {
+		if (progressBar >= 1f) {
 			progressBar = 0f;
 			playerLevel++;
 		}

@@ -14,8 +14,9 @@ public class A_MoreGames : MonoBehaviour {
 	public float		appearInTime = 1f;
 
 	public void 		ChangeTitle		(string txt) {
-		// Setting the same title again is ignored, so repeated refreshes do not restart the fade.
-		if (btnTitle.text != txt) {
+		// Setting the same title again, or the one still fading in, is ignored, so repeated
+		// refreshes do not restart the fade.
+		if (btnTitle.text != txt && tempTxt != txt) {
 			tempTxt = txt;
 			if (!smoothChange) {
 				btnTitle.text = tempTxt;

@@ -482,7 +482,9 @@ public class A_Rifle : MonoBehaviour
                     SingleFire();
                     break;
                 case Firemode.DoubleBarrelFire:
-                    // Double barrel fires both barrels 0.2 s apart and then always reloads.
+                    // Double barrel fires both barrels 0.2 s apart and then always reloads; the clip is
+                    // not ready meanwhile, so a press during the burst is ignored.
+                    A_Clip.ready = false;
                     StartCoroutine(FireMultiple(2, 0.2f));
                     break;
             }

@@ -19,6 +19,12 @@ public class A_ShopIAPFunction : MonoBehaviour
         PurchaseManager.OnPurchaseConsumable += PurchaseManager_OnPurchaseConsumable;
     }
 
+    private void OnDestroy()
+    {
+        PurchaseManager.OnPurchaseNonConsumable -= PurchaseManager_OnPurchaseNonConsumable;
+        PurchaseManager.OnPurchaseConsumable -= PurchaseManager_OnPurchaseConsumable;
+    }
+
     public void LateCheck()
     {
         if (PlayerPrefs.GetInt("RemoveAds", 0) != 1 && PurchaseManager.CheckBuyState("remove_ads_3800gold"))

@@ -203,9 +203,9 @@ public class InfoController : MonoBehaviour
 
     public void ScrollRectUpdate()
     {
-        // The button is raised when the scrollbar is at either end (0.01 and under, or above 1)
-        // and dropped to the bottom while between them.
-        if (scrollbar.value <= 0.01 || scrollbar.value > 1f)
+        // The button is raised when the scrollbar is at either end (0.01 and under, or 0.99 and
+        // over) and dropped to the bottom while between them.
+        if (scrollbar.value <= 0.01 || scrollbar.value >= 0.99f)
         {
             moreInfoButton.anchorMax = new Vector2(moreInfoButton.anchorMax.x, moreInfoAnchorMaxY);
         }

@@ -45,12 +45,13 @@ public class LightsaberSmall : MonoBehaviour {
 		if (this.gameObject.activeSelf) {
 			StopAllCoroutines ();
 			StartCoroutine (SaberOff());
+			// The hum stops before the off sound, which plays on the same source.
+			GetComponent<AudioSource> ().Stop ();
 			if (sndOff != null) {
 				a_Source.PlayOneShot (sndOff);
 			}
 
 			GetComponent<AWeaponController> ().IsActive = false;
-			GetComponent<AudioSource> ().Stop ();
 		}
 	}
 	public void			On					() {

@@ -505,13 +505,16 @@ namespace UnityEngine
             return value;
         }
 
-        /// <summary>OnDisable for a component about to be destroyed, sent while it still reads as alive.</summary>
+        /// <summary>OnDisable, and OnDestroy if it woke, for a component about to be destroyed, while it still reads as alive.</summary>
         static void Disable(MonoBehaviour m)
         {
-            if (!m.live)
-                return;
-            m.live = false;
-            Send(m, "OnDisable");
+            if (m.live)
+            {
+                m.live = false;
+                Send(m, "OnDisable");
+            }
+            if (m.awoken)
+                Send(m, "OnDestroy");
         }
 
         static void DestroyPending()

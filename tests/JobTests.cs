@@ -26,6 +26,10 @@ public class JobTests : SceneTest
         Assert.Matches("low swing.*\n.*medium swing.*\n.*hard swing.*\ntorch off\ntorch on\nvibrate 100 ms\n", Printed());
         Assert.Equal(0.01f, A_Experience.progressBar, 4);
         Assert.False(Find("Canvas/Tips").activeSelf);
+        Tilt(-1f, 0.8f);
+        Printed();
+        Tilt(-4.2f, 0.02f);
+        Assert.Matches("^.*hard swing.*\ntorch off\ntorch on\nvibrate 100 ms\n$", Printed());
         saber.WeaponButton();
         Host.Run(0.2f);
         Assert.Equal((0f, 0f, false), (saber.Blade.fillAmount, saber.SideBlades[0].fillAmount, saber.GetComponent<AWeaponController>().IsActive));
@@ -61,6 +65,10 @@ public class JobTests : SceneTest
         Tilt(-1f, 0.02f);
         Assert.Matches("sword swish.*\n.*sword swing.*\n.*sword hit.*\nvibrate 100 ms\n", Printed());
         Assert.Equal(0.01f, A_Experience.progressBar, 4);
+        Tilt(-1f, 0.8f);
+        Printed();
+        Tilt(-4.2f, 0.02f);
+        Assert.Matches("^.*sword hit.*\nvibrate 100 ms\n$", Printed());
         sword.WeaponButton();
         Assert.False(sword.GetComponent<AWeaponController>().IsActive || sword.fxs[0].activeSelf);
         Assert.Contains("stops flames", Printed());
@@ -150,6 +158,7 @@ public class JobTests : SceneTest
         Switch(1);
         A_Rifle shotgun = Get<A_Rifle>("weapon");
         Host.Run(0.5f);
+        shotgun.DefaultFire();
         shotgun.DefaultFire();
         Host.Run(0.5f);
         Assert.Equal(0, shotgun.currentBulletsCount);
@@ -346,6 +355,12 @@ public class JobTests : SceneTest
         Assert.False(Find("Canvas/ShopPanel/IAP/3800/Costs").activeSelf || Find("Canvas/ShopPanel/IAP/noIAP").activeSelf);
         Assert.Null(root.transform.Find("Canvas/AdBanner"));
         Assert.Equal(0f, Find("Canvas/MoreGames").transform.localScale.x);
+        GameObject purchases = Find("Canvas/IAPFunction");
+        Object.Instantiate(purchases, purchases.transform.parent);
+        Object.Destroy(purchases);
+        Host.Frame();
+        PurchaseManager.CompletePurchaseForTest("650gold", true);
+        Assert.Equal(6800, PlayerPrefs.GetInt("A_Shop_goldCount"));
     }
 
     [Fact]
