@@ -159,7 +159,6 @@ public class JobTests : SceneTest
         A_Rifle shotgun = Get<A_Rifle>("weapon");
         Host.Run(0.5f);
         shotgun.DefaultFire();
-        shotgun.DefaultFire();
         Host.Run(0.5f);
         Assert.Equal(0, shotgun.currentBulletsCount);
         Assert.Equal(2, Printed().Split('\n').Count(l => l.EndsWith("shotgun blast 1")));
