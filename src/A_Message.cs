@@ -16,7 +16,7 @@ public class A_Message : MonoBehaviour
 	/// </summary>
 	public void ShowIncomeMessage(string title, string text, int count)
 	{
-		GameObject go = GameObject.Instantiate(prefab, Camera.main.GetComponent<GameController>().GameScreen) as GameObject;
+		GameObject go = GameObject.Instantiate(prefab, Camera.main.GetComponent<GameController>().GameScreen);
 		go.transform.Find("Message_Panel").Find("MainText").GetComponent<Text>().text = text;
 		go.transform.Find("Message_Panel").Find("Header").Find("TitleText").GetComponent<Text>().text = title;
 		go.transform.Find("Message_Panel").Find("Bottom").Find("Income").Find("Count").GetComponent<Text>().text = count.ToString();
@@ -28,7 +28,7 @@ public class A_Message : MonoBehaviour
 	/// </summary>
 	public void ShowIncomeMessage(string title, string text, int count, Sprite spr)
 	{
-		GameObject go = GameObject.Instantiate(prefab, Camera.main.GetComponent<GameController>().GameScreen) as GameObject;
+		GameObject go = GameObject.Instantiate(prefab, Camera.main.GetComponent<GameController>().GameScreen);
 		go.transform.Find("Message_Panel").Find("MainText").GetComponent<Text>().text = text;
 		go.transform.Find("Message_Panel").Find("Header").Find("TitleText").GetComponent<Text>().text = title;
 		go.transform.Find("Message_Panel").Find("Bottom").Find("Income").Find("Count").GetComponent<Text>().text = count.ToString();
@@ -40,7 +40,7 @@ public class A_Message : MonoBehaviour
 	/// </summary>
 	public void ShowIncomeMessage(string title, string text, string buttonText)
 	{
-		GameObject go = GameObject.Instantiate(prefab, Camera.main.GetComponent<GameController>().GameScreen) as GameObject;
+		GameObject go = GameObject.Instantiate(prefab, Camera.main.GetComponent<GameController>().GameScreen);
 		go.transform.Find("Message_Panel").Find("MainText").GetComponent<Text>().text = text;
 		go.transform.Find("Message_Panel").Find("Header").Find("TitleText").GetComponent<Text>().text = title;
 		go.transform.Find("Message_Panel").Find("Bottom").Find("Income").Find("Count").gameObject.SetActive(false);

@@ -222,7 +222,7 @@ public class A_Rifle : MonoBehaviour
             if (fxSpawnedObjs.Length > 0)
             {
                 GameObject oldObj = fxSpawnedObjs[Random.Range(0, fxSpawnedObjs.Length)];
-                GameObject newObj = Instantiate(oldObj, oldObj.transform.parent) as GameObject;
+                GameObject newObj = Instantiate(oldObj, oldObj.transform.parent);
                 newObj.SetActive(true);
             }
             if (fxObjsQueue.Length > 0)

@@ -186,7 +186,7 @@ public class ContentInitializer : MonoBehaviour
 
 
         // The raycast object goes in as the first sibling so it is drawn behind the weapon.
-        GameObject raycast = GameObject.Instantiate(ContentRaycast, img.transform) as GameObject;
+        GameObject raycast = GameObject.Instantiate(ContentRaycast, img.transform);
         raycast.transform.localScale = new Vector3(3, 3, 3);
 
         raycast.transform.SetSiblingIndex(0);
@@ -209,7 +209,7 @@ public class ContentInitializer : MonoBehaviour
         int pos = 600;
         for (int i = 0; i < prefabs.Length; i++)
         {
-            boxes[i] = Instantiate(boxprefab, transform) as GameObject;
+            boxes[i] = Instantiate(boxprefab, transform);
             boxes[i].GetComponent<RectTransform>().localPosition = new Vector3(pos, boxes[i].GetComponent<RectTransform>().localPosition.y);
             boxes[i].name = "Box" + i;
 
@@ -229,7 +229,7 @@ public class ContentInitializer : MonoBehaviour
                 prefabs[i].GetComponent<Grenade>().enabled = false;
 
 
-            weapons[i] = Instantiate( prefabs[i], boxes[i].transform) as GameObject;
+            weapons[i] = Instantiate( prefabs[i], boxes[i].transform);
             weapons[i].GetComponent<RectTransform>().localPosition = Vector3.zero;
             weapons[i].GetComponent<RectTransform>().localScale = Vector3.one;
             weapons[i].GetComponent<RectTransform>().offsetMax = Vector2.zero;

@@ -15,7 +15,7 @@ public class WeaponSwitcher : MonoBehaviour
     {
         if (prefabs[0] != null)
         {
-            currentPrefab = Instantiate(prefabs[0], weaponsParent) as GameObject;
+            currentPrefab = Instantiate(prefabs[0], weaponsParent);
             currentPrefab.SetActive(true);
         }
     }
@@ -32,7 +32,7 @@ public class WeaponSwitcher : MonoBehaviour
             currentPrefab.SetActive(false);
             Destroy(currentPrefab);
             number = number + 1;
-            currentPrefab = Instantiate(prefabs[number], weaponsParent) as GameObject;
+            currentPrefab = Instantiate(prefabs[number], weaponsParent);
             currentPrefab.SetActive(true);
         }
         else
@@ -40,7 +40,7 @@ public class WeaponSwitcher : MonoBehaviour
             currentPrefab.SetActive(false);
             Destroy(currentPrefab);
             number = 0;
-            currentPrefab = Instantiate(prefabs[number], weaponsParent) as GameObject;
+            currentPrefab = Instantiate(prefabs[number], weaponsParent);
             currentPrefab.SetActive(true);
         }
     }
@@ -55,7 +55,7 @@ public class WeaponSwitcher : MonoBehaviour
             currentPrefab.SetActive(false);
             Destroy(currentPrefab);
             number = number - 1;
-            currentPrefab = Instantiate(prefabs[number], weaponsParent) as GameObject;
+            currentPrefab = Instantiate(prefabs[number], weaponsParent);
             currentPrefab.SetActive(true);
         }
         else
@@ -63,7 +63,7 @@ public class WeaponSwitcher : MonoBehaviour
             currentPrefab.SetActive(false);
             Destroy(currentPrefab);
             number = prefabs.Length - 1;
-            currentPrefab = Instantiate(prefabs[number], weaponsParent) as GameObject;
+            currentPrefab = Instantiate(prefabs[number], weaponsParent);
             currentPrefab.SetActive(true);
         }
     }
