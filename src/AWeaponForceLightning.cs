@@ -12,8 +12,8 @@ public class AWeaponForceLightning : MonoBehaviour
     /// picked at random and needs at least two.
     /// </summary>
     public GameObject[] lightningShots, lightningShots2;
-    int tempInt, tempInt2;
-    float tempFloat;
+    int shotIndex;
+    float lastPressTime;
 
     public void OnEnable()
     {
@@ -62,22 +62,22 @@ public class AWeaponForceLightning : MonoBehaviour
     // костыль
     public void DoLightningShot()
     {
-        // tempInt runs 0,1,2. Each step turns off the previous shot, wrapping from 0 to index 2,
+        // shotIndex runs 0,1,2. Each step turns off the previous shot, wrapping from 0 to index 2,
         // before showing the next one.
-        if (tempInt == 3)
+        if (shotIndex == 3)
         {
-            tempInt = 0;
+            shotIndex = 0;
         }
-        if (tempInt == 0)
+        if (shotIndex == 0)
         {
             lightningShots[2].SetActive(false);
         }
         else
         {
-            lightningShots[tempInt - 1].SetActive(false);
+            lightningShots[shotIndex - 1].SetActive(false);
         }
-        lightningShots[tempInt].SetActive(true);
-        tempInt++;
+        lightningShots[shotIndex].SetActive(true);
+        shotIndex++;
     }
 
     // стрельба парой лайтнингов
@@ -94,9 +94,9 @@ public class AWeaponForceLightning : MonoBehaviour
     public void WeaponButtonDown()
     {
         // Presses that come sooner than fireSpeed seconds after the last accepted one are ignored.
-        if ((Time.time - tempFloat) > fireSpeed)
+        if ((Time.time - lastPressTime) > fireSpeed)
         {
-            tempFloat = Time.time;
+            lastPressTime = Time.time;
 
             //Процесс стреляния ДВУМЯ движками
             GetComponent<AudioSource>().PlayOneShot(startFire);
