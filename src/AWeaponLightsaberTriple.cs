@@ -63,8 +63,8 @@ public class AWeaponLightsaberTriple : MonoBehaviour
         if (Camera.main.GetComponent<GameController>().ColorizeLeft.transform.Find("ArtColorizeController").GetComponent<ArtColorizeController>() && colorize)
         {
             Camera.main.GetComponent<GameController>().btnColorizeLeft.SetActive(true);
-            Image[] coloray  = new Image[]{ Blade, SideBlades[0], SideBlades[1] };
-            Camera.main.GetComponent<GameController>().ColorizeLeft.transform.Find("ArtColorizeController").GetComponent<ArtColorizeController>().SetTheTargetSprite(coloray);
+            Image[] blades  = new Image[]{ Blade, SideBlades[0], SideBlades[1] };
+            Camera.main.GetComponent<GameController>().ColorizeLeft.transform.Find("ArtColorizeController").GetComponent<ArtColorizeController>().SetTheTargetSprite(blades);
             Camera.main.GetComponent<GameController>().ColorizeLeft.transform.Find("ArtColorizeController").GetComponent<ArtColorizeController>().SetTheTargetWeapon(gameObject);
             Camera.main.GetComponent<GameController>().ColorizeLeft.transform.Find("ArtColorizeController").GetComponent<ArtColorizeController>().btnShowColorizeMenu();
         }

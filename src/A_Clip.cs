@@ -34,10 +34,10 @@ public class A_Clip : MonoBehaviour
     {
         ready = false;
         fill.fillAmount = 0;
-		float timeStop = Time.time;
+		float startTime = Time.time;
         // Fills over time + 0.2 seconds. The increment 0.022/time is then clamped to exactly 1
         // when it finishes.
-        while ((Time.time - timeStop) < (time + 0.2f))
+        while ((Time.time - startTime) < (time + 0.2f))
         {
             fill.fillAmount += 0.022f/time;
             // The wait scales with deltaTime, so the number of steps, and so how fast the bar

@@ -31,13 +31,13 @@ public class A_Inventory : MonoBehaviour
         allWeapons = Resources.FindObjectsOfTypeAll(typeof(AWeaponController)) as AWeaponController[];
         for (int i = 0; i < inv.Length; i++)
         {
-            foreach (var n in allWeapons)
+            foreach (var weapon in allWeapons)
             {
                 // If several objects share the name, the last match in the list wins the slot.
-                if (n.gameObject.name == PlayerPrefs.GetString("InventorySlot_" + (i + 1), string.Empty))
+                if (weapon.gameObject.name == PlayerPrefs.GetString("InventorySlot_" + (i + 1), string.Empty))
                 {
                     Debug.Log("Item Found");
-                    inv[i] = n.gameObject;
+                    inv[i] = weapon.gameObject;
                 }
             }
         

@@ -10,16 +10,16 @@ public class A_MoreGames : MonoBehaviour {
 	public Text 		btnTitle;
 	public bool 		smoothChange;
 	public Text 		tips;
-	private string 		tempTxt;
+	private string 		pendingTitle;
 	public float		appearInTime = 1f;
 
 	public void 		ChangeTitle		(string txt) {
 		// Setting the same title again, or the one still fading in, is ignored, so repeated
 		// refreshes do not restart the fade.
-		if (btnTitle.text != txt && tempTxt != txt) {
-			tempTxt = txt;
+		if (btnTitle.text != txt && pendingTitle != txt) {
+			pendingTitle = txt;
 			if (!smoothChange) {
-				btnTitle.text = tempTxt;
+				btnTitle.text = pendingTitle;
 			} else {
 				DisappearTitle ();
 				Invoke ("AppearTitle", appearInTime);
@@ -32,7 +32,7 @@ public class A_MoreGames : MonoBehaviour {
 	}
 
 	public void 		AppearTitle		() {
-		btnTitle.text = tempTxt;
+		btnTitle.text = pendingTitle;
 		btnTitle.GetComponent<A_Desintegration2dObj> ().DefaultAppear ();
 	}
 

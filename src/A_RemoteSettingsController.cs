@@ -35,7 +35,7 @@ public class A_RemoteSettingsController : MonoBehaviour {
 	private string 			mgDefaultLink;
 	private string 			mgDefaultTitle;
 	private _2dxFX_HSV 		lsHueDefault;
-	private string 			tempStr;
+	private string 			nextObjectName;
 	private bool 			bannerWasShown;
 	public  void 			OnEnable			() {
 		StartCoroutine ("Cycle");
@@ -62,15 +62,15 @@ public class A_RemoteSettingsController : MonoBehaviour {
 	public  void 			SwitchBanner		() {
 		ls.StopAllCoroutines ();
 		currentObject.SetActive (false);
-		// tempStr must name a sibling of currentObject, or Find returns null and this throws.
-		currentObject = currentObject.transform.parent.Find (tempStr).gameObject;
+		// nextObjectName must name a sibling of currentObject, or Find returns null and this throws.
+		currentObject = currentObject.transform.parent.Find (nextObjectName).gameObject;
 		currentObject.SetActive (true);
 		currentObject.transform.parent.GetComponent<Animation> ().Play ("LeftToCenter");
 	}
 	public  void 			UseDefaults			() {
 		if (mgDefaultTitle != mgButton.btnTitle.text) {
 			currentObject.transform.parent.GetComponent<Animation> ().Play ("CenterToLeft");
-			tempStr = mgDefaultObject;
+			nextObjectName = mgDefaultObject;
 			// The delay lets the CenterToLeft animation finish before the banner is swapped and
 			// slid back in.
 			Invoke ("SwitchBanner", 1.5f);
@@ -129,7 +129,7 @@ public class A_RemoteSettingsController : MonoBehaviour {
 	public void 			UseTheRemoteSettings(remoteButton item) {
 		if (item.title != mgButton.btnTitle.text) {
 			currentObject.transform.parent.GetComponent<Animation> ().Play ("CenterToLeft");
-			tempStr = item.objectName;
+			nextObjectName = item.objectName;
 			Invoke ("SwitchBanner", 1.0f);
 			mgButton.tips.gameObject.SetActive (true);
 			mgButton.ChangeTitle (item.title);
@@ -185,9 +185,9 @@ public class A_RemoteSettingsController : MonoBehaviour {
 
 	public bool 			IsAppInstalled		(string bundleID) {
 		if (Application.platform == RuntimePlatform.Android) {
-			AndroidJavaClass up = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
-			AndroidJavaObject ca = up.GetStatic<AndroidJavaObject> ("currentActivity");
-			AndroidJavaObject packageManager = ca.Call<AndroidJavaObject> ("getPackageManager");
+			AndroidJavaClass unityPlayer = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
+			AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject> ("currentActivity");
+			AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject> ("getPackageManager");
 			Debug.Log (" ********LaunchOtherApp ");
 
 			AndroidJavaObject launchIntent = null;
