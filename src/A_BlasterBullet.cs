@@ -33,7 +33,7 @@ public class A_BlasterBullet : MonoBehaviour
                 GetComponent<_2dxFX_HSV>()._Alpha -= bulletspeed * 0.1f;
                 if (GetComponent<_2dxFX_HSV>()._Alpha <= approximation)
                 {
-                    GetComponent<_2dxFX_HSV>()._Alpha = GetComponent<_2dxFX_HSV>()._Alpha = 0;
+                    GetComponent<_2dxFX_HSV>()._Alpha = 0;
                     break;
                 }
             }

@@ -14,7 +14,6 @@ public class Btn_Buy : MonoBehaviour {
                 break;
             }
         }
-        return;
     }
 
     public ContentInitializer GetActiveContentObject()
