@@ -4,8 +4,8 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One short test a job of ../shared/JOBS.md, started the way the game starts it.</summary>
-public class JobTests : SceneTest
+/// <summary>One short test for each thing the game offers, started the way the game starts it.</summary>
+public class FeatureTests : SceneTest
 {
     [Fact]
     public void Lightsaber()
@@ -19,16 +19,16 @@ public class JobTests : SceneTest
         saber.WeaponButton();
         Host.Run(1f);
         Assert.Equal(1f, saber.SideBlades[1].fillAmount);
-        Tilt(-3.6f, 0.02f);
-        Tilt(-3.9f, 0.02f);
-        Tilt(-4.2f, 0.02f);
-        Tilt(-1f, 0.02f);
+        Tilt(-3.6f, Host.deltaTime);
+        Tilt(-3.9f, Host.deltaTime);
+        Tilt(-4.2f, Host.deltaTime);
+        Tilt(-1f, Host.deltaTime);
         Assert.Matches("low swing.*\n.*medium swing.*\n.*hard swing.*\ntorch off\ntorch on\nvibrate 100 ms\n", Printed());
         Assert.Equal(0.01f, A_Experience.progressBar, 4);
         Assert.False(Find("Canvas/Tips").activeSelf);
         Tilt(-1f, 0.8f);
         Printed();
-        Tilt(-4.2f, 0.02f);
+        Tilt(-4.2f, Host.deltaTime);
         Assert.Matches("^.*hard swing.*\ntorch off\ntorch on\nvibrate 100 ms\n$", Printed());
         saber.WeaponButton();
         Host.Run(0.2f);
@@ -59,15 +59,15 @@ public class JobTests : SceneTest
         Host.Run(0.6f);
         Assert.True(sword.GetComponent<AWeaponController>().IsActive && sword.fxs[0].activeSelf);
         Assert.Contains("plays flames (loop)", Printed());
-        Tilt(-3.6f, 0.02f);
-        Tilt(-3.9f, 0.02f);
-        Tilt(-4.2f, 0.02f);
-        Tilt(-1f, 0.02f);
+        Tilt(-3.6f, Host.deltaTime);
+        Tilt(-3.9f, Host.deltaTime);
+        Tilt(-4.2f, Host.deltaTime);
+        Tilt(-1f, Host.deltaTime);
         Assert.Matches("sword swish.*\n.*sword swing.*\n.*sword hit.*\nvibrate 100 ms\n", Printed());
         Assert.Equal(0.01f, A_Experience.progressBar, 4);
         Tilt(-1f, 0.8f);
         Printed();
-        Tilt(-4.2f, 0.02f);
+        Tilt(-4.2f, Host.deltaTime);
         Assert.Matches("^.*sword hit.*\nvibrate 100 ms\n$", Printed());
         sword.WeaponButton();
         Assert.False(sword.GetComponent<AWeaponController>().IsActive || sword.fxs[0].activeSelf);
